@@ -11,11 +11,11 @@ namespace TBSGamma.Tests
     /// </summary>
     public class NativeTests
     {
-        private static void SetFlags(bool multiModeHighBit, bool support18Bit, bool lowEffect)
+        private static void SetFlags(bool multiModeHighBit)
         {
             ConstFunctionList.Instance.IsMultiModeHighBitGamma = multiModeHighBit;
-            ConstFunctionList.Instance.IsSupport18BitGamma = support18Bit;
-            ConstFunctionList.Instance.Low_effect = lowEffect;
+            ConstFunctionList.Instance.IsSupport18BitGamma = false;
+            ConstFunctionList.Instance.Low_effect = false;
         }
 
         private static void AssertTables(List<Dictionary<bool, int[]>> tables, int entries)
@@ -30,7 +30,7 @@ namespace TBSGamma.Tests
         [Fact]
         public void GetGammaTableBuildsEverySource()
         {
-            SetFlags(false, false, false);
+            SetFlags(false);
             var card = CommonConstValue.Instance.ReceiverCardInstance;
             card.ConstData.CapabilityParam.GrayDepth = 16;
             card.ConstData.CapabilityParam.MaxGamma = 3000;
@@ -50,7 +50,7 @@ namespace TBSGamma.Tests
         [Fact]
         public void GetGammaArrTakesDepthFromGammaMaxOnlyOutsidePrecisionAndMultiMode()
         {
-            SetFlags(false, false, false);
+            SetFlags(false);
             GammaParameter parameters = new GammaParameter();
             parameters.gammaValue = 2.8;
             parameters.lumratio = 1;
@@ -66,10 +66,10 @@ namespace TBSGamma.Tests
             var precision = GammaCommon.Instance.GetGammaArr(out issucceed, parameters, 8, 1, 24, 18);
             Assert.Equal((1 << 18) - 1, precision[true][255]);
 
-            SetFlags(true, false, false);
+            SetFlags(true);
             var multiMode = GammaCommon.Instance.GetGammaArr(out issucceed, parameters, 8, 0, 24, 16);
             Assert.Equal(65535, multiMode[false][255]);
-            SetFlags(false, false, false);
+            SetFlags(false);
 
             parameters.gammaValue = 0;
             var refused = GammaCommon.Instance.GetGammaArr(out issucceed, parameters, 8, 0, 24, 16);
