@@ -73,16 +73,16 @@ namespace TBSGamma
             dataConfig.low_effect = (gammaParameters.low_effect == 0 ? true : false);
             dataConfig.new_data_path_process = isMultiModeHighBitGamma == 1 ? true : false;
 
-            int[] newGammaArrary;
+            int[] newGammaArray;
             // issucceed is true at this point, so it stays true only when the native call reports
-            // success; a failed call leaves newGammaArrary null while the entry is still added
+            // success; a failed call leaves newGammaArray null while the entry is still added
             // below.
-            issucceed = gainGammaTable.GetGammaTable(out newGammaArrary, ref dataConfig) == issucceed ? issucceed : false;
+            issucceed = gainGammaTable.GetGammaTable(out newGammaArray, ref dataConfig) == issucceed ? issucceed : false;
 
             Dictionary<bool, int[]> gammaTableDic = new Dictionary<bool, int[]>();
             // The key is the precision flag, so each call returns a one-entry dictionary telling
             // the 22-bit table from the normal one.
-            gammaTableDic.Add(dataConfig.precision_gray, newGammaArrary);
+            gammaTableDic.Add(dataConfig.precision_gray, newGammaArray);
 
 
             return gammaTableDic;
@@ -96,60 +96,60 @@ namespace TBSGamma
         {
             Dictionary<GammaSource, List<Dictionary<bool, int[]>>> gammaArr = new Dictionary<GammaSource, List<Dictionary<bool, int[]>>>();
 
-            List<Dictionary<bool, int[]>> bit8 = new List<Dictionary<bool, int[]>>();
+            List<Dictionary<bool, int[]>> sourceTables = new List<Dictionary<bool, int[]>>();
             gammaArr.Clear();
             bool issucceed;
-            int[] maxLFR = new int[2];
-            maxLFR[0] = (int)CommonConstValue.Instance.ReceiverCardInstance.ConstData.CapabilityParam.GrayDepth;
+            int[] grayDepths = new int[2];
+            grayDepths[0] = (int)CommonConstValue.Instance.ReceiverCardInstance.ConstData.CapabilityParam.GrayDepth;
             // Index 1 is the panel depth for the precision tables and index 0, the card's gray
             // depth, for the normal ones.
-            maxLFR[1] = 18;
-            GammaParameter gamams;
-            gamams.gamma_max = (int)CommonConstValue.Instance.ReceiverCardInstance.ConstData.CapabilityParam.MaxGamma;
+            grayDepths[1] = 18;
+            GammaParameter gammaParameters;
+            gammaParameters.gamma_max = (int)CommonConstValue.Instance.ReceiverCardInstance.ConstData.CapabilityParam.MaxGamma;
             // 1/16, i.e. 0.0625; assigned again below with the same value.
-            gamams.lowgray_set = 1.0 / (1 << 4);     // 不用跟屏的最大bit计算，为了后续稳定性总是固定的给16.
+            gammaParameters.lowgray_set = 1.0 / (1 << 4);     // 不用跟屏的最大bit计算，为了后续稳定性总是固定的给16.
             // Round-trips the R gamma value through its string form, so Parse throws if that text
             // does not parse under the current culture.
-            gamams.gammaValue = double.Parse(CommonConstValue.Instance.ReceiverCardInstance.VarData.DisplayParam.Gamma.RGammaInfo.Value.ToString());
-            gamams.input_source_bit = -1;
-            gamams.data_path_bit_depth = -1;
-            gamams.panel_bit_depth = (int)CommonConstValue.Instance.ReceiverCardInstance.ConstData.CapabilityParam.GrayDepth;        // 与PWM矫正相关，面板的位宽
-            gamams.lumratio = 1;
-            gamams.lowgray_set = 1.0 / (1 << 4);
-            gamams.precision_gray = ConstFunctionList.Instance.IsSupport18BitGamma ? 1 : 0;
+            gammaParameters.gammaValue = double.Parse(CommonConstValue.Instance.ReceiverCardInstance.VarData.DisplayParam.Gamma.RGammaInfo.Value.ToString());
+            gammaParameters.input_source_bit = -1;
+            gammaParameters.data_path_bit_depth = -1;
+            gammaParameters.panel_bit_depth = (int)CommonConstValue.Instance.ReceiverCardInstance.ConstData.CapabilityParam.GrayDepth;        // 与PWM矫正相关，面板的位宽
+            gammaParameters.lumratio = 1;
+            gammaParameters.lowgray_set = 1.0 / (1 << 4);
+            gammaParameters.precision_gray = ConstFunctionList.Instance.IsSupport18BitGamma ? 1 : 0;
             // Inverted on purpose: 0 when PWM is needed, 1 when not.
-            gamams.low_effect = ConstFunctionList.Instance.Low_effect ? 0 : 1;   // (需要 pwm 时为0，不需要 pwm 为1)
-            gamams.new_data_path_process = 1;
+            gammaParameters.low_effect = ConstFunctionList.Instance.Low_effect ? 0 : 1;   // (需要 pwm 时为0，不需要 pwm 为1)
+            gammaParameters.new_data_path_process = 1;
 
             // 8bit视频源
-            bit8.Add(GetGammaArr(out issucceed, gamams, 8, 1, 24, maxLFR[1]));
+            sourceTables.Add(GetGammaArr(out issucceed, gammaParameters, 8, 1, 24, grayDepths[1]));
             if (!issucceed)
                 return null;
 
-            bit8.Add(GetGammaArr(out issucceed, gamams, 8, 0, 24, maxLFR[0]));
+            sourceTables.Add(GetGammaArr(out issucceed, gammaParameters, 8, 0, 24, grayDepths[0]));
             if (!issucceed)
                 return null;
 
-            gammaArr.Add(GammaSource.Bit8, bit8);
+            gammaArr.Add(GammaSource.Bit8, sourceTables);
 
             // 10bit视频源
-            bit8 = new List<Dictionary<bool, int[]>>();
-            bit8.Add(GetGammaArr(out issucceed, gamams, 10, 1, 24, maxLFR[1]));
+            sourceTables = new List<Dictionary<bool, int[]>>();
+            sourceTables.Add(GetGammaArr(out issucceed, gammaParameters, 10, 1, 24, grayDepths[1]));
             if (!issucceed)
                 return null;
-            bit8.Add(GetGammaArr(out issucceed, gamams, 10, 0, 24, maxLFR[0]));
+            sourceTables.Add(GetGammaArr(out issucceed, gammaParameters, 10, 0, 24, grayDepths[0]));
             if (!issucceed)
                 return null;
 
-            gammaArr.Add(GammaSource.Bit10, bit8);
+            gammaArr.Add(GammaSource.Bit10, sourceTables);
 
             // 10bit下的HDR
-            bit8 = new List<Dictionary<bool, int[]>>();
-            bit8.Add(GetGammaArr(out issucceed, gamams, 10, 1, 24, maxLFR[1]));
+            sourceTables = new List<Dictionary<bool, int[]>>();
+            sourceTables.Add(GetGammaArr(out issucceed, gammaParameters, 10, 1, 24, grayDepths[1]));
             if (!issucceed)
                 return null;
 
-            gammaArr.Add(GammaSource.Bit10HDR, bit8);
+            gammaArr.Add(GammaSource.Bit10HDR, sourceTables);
 
             return gammaArr;
         }
