@@ -66,7 +66,7 @@ namespace TBSGamma
             while (index < data.Length - 1)
             {
                 sb.Append(Convert.ToString(data[index++]));
-                if ((Int32)(index) % length == 0)
+                if (index % length == 0)
                 {
                     sb.Append('\n');
                 }

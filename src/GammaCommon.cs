@@ -67,11 +67,11 @@ namespace TBSGamma
             dataConfig.lowgray_set = gammaParameters.lowgray_set;
             dataConfig.gamma_max = gammaParameters.gamma_max;
             // Only 1 switches the precision path on; any other value counts as off.
-            dataConfig.precision_gray = Is22BitOpen == 1 ? true : false;
+            dataConfig.precision_gray = Is22BitOpen == 1;
             // The flags are inverted here: a GammaParameter low_effect of 0 becomes true in
             // DataConfig.
-            dataConfig.low_effect = (gammaParameters.low_effect == 0 ? true : false);
-            dataConfig.new_data_path_process = isMultiModeHighBitGamma == 1 ? true : false;
+            dataConfig.low_effect = gammaParameters.low_effect == 0;
+            dataConfig.new_data_path_process = isMultiModeHighBitGamma == 1;
 
             int[] newGammaArray;
             // issucceed is true at this point, so it stays true only when the native call reports
@@ -100,20 +100,18 @@ namespace TBSGamma
             gammaArr.Clear();
             bool issucceed;
             int[] grayDepths = new int[2];
-            grayDepths[0] = (int)CommonConstValue.Instance.ReceiverCardInstance.ConstData.CapabilityParam.GrayDepth;
+            grayDepths[0] = CommonConstValue.Instance.ReceiverCardInstance.ConstData.CapabilityParam.GrayDepth;
             // Index 1 is the panel depth for the precision tables and index 0, the card's gray
             // depth, for the normal ones.
             grayDepths[1] = 18;
             GammaParameter gammaParameters;
-            gammaParameters.gamma_max = (int)CommonConstValue.Instance.ReceiverCardInstance.ConstData.CapabilityParam.MaxGamma;
+            gammaParameters.gamma_max = CommonConstValue.Instance.ReceiverCardInstance.ConstData.CapabilityParam.MaxGamma;
             // 1/16, i.e. 0.0625; assigned again below with the same value.
             gammaParameters.lowgray_set = 1.0 / (1 << 4);     // 不用跟屏的最大bit计算，为了后续稳定性总是固定的给16.
-            // Round-trips the R gamma value through its string form, so Parse throws if that text
-            // does not parse under the current culture.
-            gammaParameters.gammaValue = double.Parse(CommonConstValue.Instance.ReceiverCardInstance.VarData.DisplayParam.Gamma.RGammaInfo.Value.ToString());
+            gammaParameters.gammaValue = CommonConstValue.Instance.ReceiverCardInstance.VarData.DisplayParam.Gamma.RGammaInfo.Value;
             gammaParameters.input_source_bit = -1;
             gammaParameters.data_path_bit_depth = -1;
-            gammaParameters.panel_bit_depth = (int)CommonConstValue.Instance.ReceiverCardInstance.ConstData.CapabilityParam.GrayDepth;        // 与PWM矫正相关，面板的位宽
+            gammaParameters.panel_bit_depth = CommonConstValue.Instance.ReceiverCardInstance.ConstData.CapabilityParam.GrayDepth;        // 与PWM矫正相关，面板的位宽
             gammaParameters.lumratio = 1;
             gammaParameters.lowgray_set = 1.0 / (1 << 4);
             gammaParameters.precision_gray = ConstFunctionList.Instance.IsSupport18BitGamma ? 1 : 0;
