@@ -56,7 +56,6 @@ namespace TBSGamma
                 }
             }
 
-            issucceed = true;
             GainGammaTable gainGammaTable = new GainGammaTable();
             DataConfig dataConfig = new DataConfig();
             dataConfig.gamma = gammaParameters.gammaValue;
@@ -74,10 +73,9 @@ namespace TBSGamma
             dataConfig.new_data_path_process = isMultiModeHighBitGamma == 1;
 
             int[] newGammaArray;
-            // issucceed is true at this point, so it stays true only when the native call reports
-            // success; a failed call leaves newGammaArray null while the entry is still added
+            // A failed call leaves newGammaArray null while the entry is still added
             // below.
-            issucceed = gainGammaTable.GetGammaTable(out newGammaArray, ref dataConfig) == issucceed ? issucceed : false;
+            issucceed = gainGammaTable.GetGammaTable(out newGammaArray, ref dataConfig);
 
             Dictionary<bool, int[]> gammaTableDic = new Dictionary<bool, int[]>();
             // The key is the precision flag, so each call returns a one-entry dictionary telling
